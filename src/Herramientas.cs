@@ -50,3 +50,55 @@ public class Consola : MonoBehaviour {
     }
     #endregion
 }
+
+public static class Herramientas
+{
+	#region VARIABLES
+	public const char separadorContenidoGeneral = '^';
+	public const char separadorDBFormulario = '|';
+	public const char separadorTipoCalendario = '`';
+	public const char separadorIngredientes = '~';
+	public const string separadorContenidoLOG = "\n";
+	public const string saltoLinea = "\n";
+	#endregion
+
+	#region METODOS
+	public static Color32 HexToColor(string hex)
+	{
+		hex = hex.TrimStart('#');
+		return new Color32(System.Convert.ToByte(hex.Substring(0, 2), 16), System.Convert.ToByte(hex.Substring(2, 2), 16), System.Convert.ToByte(hex.Substring(4, 2), 16), 255);
+	}
+
+	public static Rect SumarRectas(Rect a, Rect b)
+	{
+		return new Rect(a.x + b.x, a.y + b.y, a.width + b.width, a.height + b.height);
+	}
+
+	public static string Justify(string texto, int caracteresPorLinea)
+	{
+		StringBuilder justificado = new StringBuilder();
+		int largoLinea = 0;
+		foreach (string palabra in texto.Split(new char[] {' '}, System.StringSplitOptions.RemoveEmptyEntries))
+		{
+			if (largoLinea > 0 && largoLinea + 1 + palabra.Length > caracteresPorLinea)
+			{
+				justificado.Append(saltoLinea);
+				largoLinea = 0;
+			}
+			else if (largoLinea > 0)
+			{
+				justificado.Append(' ');
+				largoLinea++;
+			}
+			justificado.Append(palabra);
+			largoLinea += palabra.Length;
+		}
+		return justificado.ToString();
+	}
+
+	public static void LateAwake()
+	{
+		PlayerPrefs.SetString("RegistroConsola", string.Empty);
+	}
+	#endregion
+}
