@@ -30,10 +30,10 @@ static class Program
 				Reproductor.Frame();
 				break;
 			case "arrastrar":
-				Mover(0, numero);
+				Reproductor.Arrastrar(numero);
 				break;
 			case "pellizcar":
-				Mover(numero, 0);
+				Reproductor.Pellizcar(numero);
 				break;
 			case "atras":
 				Reproductor.Teclas(KeyCode.Escape);
@@ -55,22 +55,6 @@ static class Program
 		}
 	}
 
-	// One finger moving DY pixels upward (Unity's touches: y grows upward), or two fingers whose distance changes by D.
-	static void Mover(float distancia, float dy)
-	{
-		const int pasos = 5;
-		for (int i = 0; i <= pasos + 1; i++)
-		{
-			int paso = Math.Min(i, pasos);
-			TouchPhase fase = i == 0 ? TouchPhase.Began : i > pasos ? TouchPhase.Ended : TouchPhase.Moved;
-			Vector2 delta = new Vector2(i == 0 || i > pasos ? 0 : distancia / pasos / 2, i == 0 || i > pasos ? 0 : dy / pasos);
-			Touch primero = new Touch { position = new Vector2(320 - 100 - distancia * paso / pasos / 2, 300 + dy * paso / pasos), deltaPosition = new Vector2(-delta.x, delta.y), phase = fase };
-			Touch segundo = new Touch { position = new Vector2(320 + 100 + distancia * paso / pasos / 2, 300), deltaPosition = delta, phase = fase };
-			Reproductor.Tocar(distancia == 0 ? new[] { primero } : new[] { primero, segundo });
-			Reproductor.Frame();
-		}
-	}
-
 	static void Esperar(float segundos)
 	{
 		Stopwatch reloj = Stopwatch.StartNew();
@@ -81,10 +65,13 @@ static class Program
 		}
 	}
 
+	static int abiertas;
+
 	static void Mostrar()
 	{
 		Console.WriteLine("---");
 		foreach (Elemento e in Reproductor.Pantalla) Console.WriteLine(e);
+		for (; abiertas < Reproductor.Abiertas.Count; abiertas++) Console.WriteLine("url abierta \"" + Reproductor.Abiertas[abiertas] + "\"");
 		if (Reproductor.Salido) Console.WriteLine("(la aplicación ha terminado)");
 	}
 }

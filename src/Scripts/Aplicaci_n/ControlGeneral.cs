@@ -78,6 +78,7 @@ public class ControlGeneral : MonoBehaviour
 				if (td.phase == TouchPhase.Began) {
 						objetivoLanzarY = scrollPosition.y;
 						posTouchY = initPosTouchY = td.position.y;
+						initTimeInput = Time.time;
 				}
 					
 				if(td.phase == TouchPhase.Moved){

@@ -3,11 +3,12 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	// One thing drawn on the screen: a label ("texto"), a texture, a button ("boton"), a text field ("campo"), a window ("ventana") or an opened URL.
+	// One thing drawn on the screen: a label ("texto"), a texture (where it is drawn, when it is given a size), a button ("boton"), a text field ("campo") or a window ("ventana").
 	public class Elemento
 	{
 		public string tipo, texto, estilo;
 		public Texture2D textura;
+		public Rect posicion;
 		public int numero;
 
 		public override string ToString()
@@ -15,7 +16,7 @@ namespace UnityEngine
 			string imagen = textura == null ? "(ninguna)" : (textura.name + " " + textura.width + "x" + textura.height).Trim();
 			switch (tipo)
 			{
-			case "textura": return "textura " + imagen;
+			case "textura": return "textura " + imagen + (posicion.width == 0 && posicion.height == 0 ? string.Empty : " en (" + posicion.x + ", " + posicion.y + ", " + posicion.width + ", " + posicion.height + ")");
 			case "boton": return "boton " + numero + ": " + (textura != null ? "[" + imagen + "]" : "\"" + texto + "\"") + " (" + estilo + ")";
 			case "campo": return "campo " + numero + ": \"" + texto + "\" (" + estilo + ")";
 			default: return tipo + " \"" + texto + "\"" + (estilo == null ? string.Empty : " (" + estilo + ")");
@@ -86,7 +87,7 @@ namespace UnityEngine
 		}
 
 		public static void Label(Rect position, string text, GUIStyle style) { Registrar("texto", text, style, null); }
-		public static void DrawTexture(Rect position, Texture2D image) { Registrar("textura", null, null, image); }
+		public static void DrawTexture(Rect position, Texture2D image) { Registrar("textura", null, null, image).posicion = position; }
 		public static bool Button(Rect position, string text, GUIStyle style) { return Boton(text, null, style); }
 		public static bool Button(Rect position, Texture2D image, GUIStyle style) { return Boton(null, image, style); }
 		public static string TextField(Rect position, string text, GUIStyle style) { return Campo(text, style, '\0'); }

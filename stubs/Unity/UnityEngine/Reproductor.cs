@@ -18,6 +18,7 @@ namespace UnityEngine
 		public static List<Elemento> Pantalla { get; private set; } = new List<Elemento>();
 		public static List<Exception> Errores { get; } = new List<Exception>();
 		public static bool Salido { get; internal set; }
+		public static List<string> Abiertas { get; } = new List<string>();
 
 		// As Unity does when it loads the scripts' assembly.
 		public static void Cargar(Assembly ensamblado)
@@ -33,6 +34,28 @@ namespace UnityEngine
 		public static void Escribir(int campo, string texto) { GUI.textosEscritos[campo] = texto; }
 		public static void Tocar(params Touch[] toques) { toquesSiguientes = toques; }
 		public static void Teclas(params KeyCode[] teclas) { teclasSiguientes = teclas; }
+
+		// Frames of one finger moving DY pixels upward from the middle of the screen (Unity's touches: y grows upward).
+		public static void Arrastrar(float dy) { Mover(0, dy); }
+
+		// Frames of two fingers whose distance changes by D (positive: apart).
+		public static void Pellizcar(float distancia) { Mover(distancia, 0); }
+
+		private static void Mover(float distancia, float dy)
+		{
+			const int pasos = 5;
+			float separacion = 100 + Math.Abs(distancia) / 2;
+			for (int i = 0; i <= pasos + 1; i++)
+			{
+				float avance = Math.Min(i, pasos) / (float)pasos;
+				TouchPhase fase = i == 0 ? TouchPhase.Began : i > pasos ? TouchPhase.Ended : TouchPhase.Moved;
+				Vector2 delta = fase == TouchPhase.Moved ? new Vector2(distancia / pasos / 2, dy / pasos) : new Vector2(0, 0);
+				Touch primero = new Touch { position = new Vector2(Screen.width / 2 - separacion - distancia * avance / 2, Screen.height / 2 + dy * avance), deltaPosition = new Vector2(-delta.x, delta.y), phase = fase };
+				Touch segundo = new Touch { position = new Vector2(Screen.width / 2 + separacion + distancia * avance / 2, Screen.height / 2), deltaPosition = new Vector2(delta.x, 0), phase = fase };
+				Tocar(distancia == 0 ? new[] { primero } : new[] { primero, segundo });
+				Frame();
+			}
+		}
 
 		public static void Frame()
 		{
@@ -68,6 +91,7 @@ namespace UnityEngine
 			objetos.Clear();
 			rutinas.Clear();
 			Errores.Clear();
+			Abiertas.Clear();
 			Salido = false;
 		}
 

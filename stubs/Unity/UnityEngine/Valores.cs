@@ -131,8 +131,8 @@ namespace UnityEngine
 	{
 		public static void Quit() { Reproductor.Salido = true; }
 
-		// This device has no browser: the URL is recorded on the screen.
-		public static void OpenURL(string url) { GUI.Registrar("url", url, null, null); }
+		// This device has no browser: the host keeps the URLs opened.
+		public static void OpenURL(string url) { Reproductor.Abiertas.Add(url); }
 	}
 
 	// Kept in a file beside the running program, so that they survive a restart.

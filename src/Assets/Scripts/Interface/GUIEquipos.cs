@@ -51,7 +51,7 @@ public class GUIEquipos : MonoBehaviour
 				mi.infoDetails.ShowDetails(
 					data.unContent[showingDetails].equipo_bigImage,
 					data.unContent[showingDetails].equipo_name + " (" + data.unContent[showingDetails].equipo_Abrev +")",
-					"!h4!" + I2.Loc.ScriptLocalization.Get("JuegoEquipoOficial") + " " + data.unContent[showingDetails].equipo_Juego + "!\n" +
+					"h4}" + I2.Loc.ScriptLocalization.Get("JuegoEquipoOficial") + " " + data.unContent[showingDetails].equipo_Juego + "}\n" +
 					data.unContent[showingDetails].equipo_descripcion + "\n\n" +
 					I2.Loc.ScriptLocalization.Get("JugadoresEquipoOficial") + ": (Lider)" + data.unContent[showingDetails].jugador_LiderEquipo + ", " +
 					data.unContent[showingDetails].jugador_2 + ", " +
