@@ -31,6 +31,11 @@ public class Cabeceras : MonoBehaviour
 			{
 				objeto.SendMessage (leftButtonMethod);
 			}
+			if (Input.GetKey(KeyCode.Escape) && !MainInterface.keyBackOn)
+			{
+				MainInterface.keyBackOn = true;
+				objeto.SendMessage (leftButtonMethod);
+			}
 		}
 		if (rightIcon != Icons.iconosEnum.nulo)
 		{
