@@ -103,9 +103,7 @@ public class CargaTests : Prueba
 		EscribirYEntrar("luis", "abcd");
 		EsperarHasta(() => mi.loadContent.IsActiveMenu());
 
-		Reproductor.Reiniciar();
-		ControlGeneral.instance = null;
-		Arrancar();
+		Rearrancar();
 
 		Assert.False(mi.loginMenu.IsActiveMenu());
 		Assert.True(mi.loadContent.IsActiveMenu());

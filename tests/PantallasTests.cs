@@ -59,9 +59,7 @@ public class PantallasTests : Prueba
 		Assert.True(Reproductor.Salido);
 		Assert.Equal(1, PlayerPrefs.GetInt("SesionIniciada"));
 
-		Reproductor.Reiniciar();
-		ControlGeneral.instance = null;
-		Arrancar();
+		Rearrancar();
 		EsperarHasta(() => mp.IsActiveMenu());
 		Frame();
 		Pulsar("exitAPP");
@@ -69,9 +67,7 @@ public class PantallasTests : Prueba
 		Assert.True(Reproductor.Salido);
 		Assert.Equal(0, PlayerPrefs.GetInt("SesionIniciada"));
 
-		Reproductor.Reiniciar();
-		ControlGeneral.instance = null;
-		Arrancar();
+		Rearrancar();
 		Assert.True(mi.loginMenu.IsActiveMenu());
 		Assert.Contains("Usuario", Textos);
 	}

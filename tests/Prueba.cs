@@ -58,6 +58,14 @@ public abstract class Prueba : IDisposable
 		Frame();
 	}
 
+	// Started again, as after closing the app.
+	protected void Rearrancar()
+	{
+		Reproductor.Reiniciar();
+		ControlGeneral.instance = null;
+		Arrancar();
+	}
+
 	// Started with the session of a user already open: loading begins at once.
 	protected void Sesion(int idUsuario = 1)
 	{

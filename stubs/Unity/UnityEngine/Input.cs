@@ -28,7 +28,6 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get { return toques.Length > 0 ? raton = toques[0].position : raton; } }
 
 		public static bool GetKey(KeyCode key) { return teclas.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return teclas.Contains(key) && !teclasAntes.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return !teclas.Contains(key) && teclasAntes.Contains(key); }
 	}
 }
