@@ -19,6 +19,8 @@ namespace I2.Loc
 
 		private static readonly string[] hoja = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Resources", "I2Languages.tsv"));
 		private static readonly string[] idiomas = hoja[0].Split('\t');
+		private static readonly string[] nombres = idiomas.Select(i => i.Split(" [")[0]).ToArray();
+		private static readonly Dictionary<string, string[]> terminos = hoja.Skip(1).Select(l => l.Split('\t')).ToDictionary(f => f[0]);
 		private static int columna = 1;
 
 		public static bool IsRight2Left { get { return false; } }
@@ -28,33 +30,31 @@ namespace I2.Loc
 
 		public static string CurrentLanguage
 		{
-			get { return idiomas[columna].Split(" [")[0]; }
-			set { Escoger(i => i.Split(" [")[0] == value); }
+			get { return nombres[columna]; }
+			set { Escoger(Array.IndexOf(nombres, value, 1)); }
 		}
 
 		public static string CurrentLanguageCode
 		{
 			get { return idiomas[columna].Split('[', ']')[1]; }
-			set { Escoger(i => i.EndsWith("[" + value + "]")); }
+			set { Escoger(Array.FindIndex(idiomas, 1, i => i.EndsWith("[" + value + "]"))); }
 		}
 
 		// An unknown language is ignored.
-		private static void Escoger(Func<string, bool> idioma)
+		private static void Escoger(int i)
 		{
-			int i = Array.FindIndex(idiomas, 1, c => idioma(c));
 			if (i > 0) columna = i;
 		}
 
 		public static bool HasLanguage(string Language)
 		{
-			return idiomas.Skip(1).Any(i => i.Split(" [")[0] == Language);
+			return Array.IndexOf(nombres, Language, 1) > 0;
 		}
 
 		// A term that the sheet lacks is shown as its key; {[NAME]} takes the first value that a registered manager gives.
 		public static string GetTermTranslation(string Term, bool FixForRTL, int maxLineLengthForRTL)
 		{
-			string[] fila = hoja.Skip(1).Select(l => l.Split('\t')).FirstOrDefault(f => f[0] == Term);
-			string traduccion = fila == null || fila.Length <= columna ? Term : fila[columna];
+			string traduccion = terminos.TryGetValue(Term, out string[] fila) && fila.Length > columna ? fila[columna] : Term;
 			return Regex.Replace(traduccion, @"\{\[(.+?)\]\}", m => ParamManagers.Select(p => p.GetParameterValue(m.Groups[1].Value)).FirstOrDefault(v => v != null) ?? m.Value);
 		}
 	}
