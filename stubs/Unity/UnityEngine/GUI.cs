@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	// One thing drawn on the screen: a label ("texto"), a texture (where it is drawn, when it is given a size), a button ("boton"), a text field ("campo") or a window ("ventana").
+	// One thing drawn on the screen: a label ("texto"), a texture (where it is drawn, when it is given a size), a button ("boton"), a text field ("campo"), a window ("ventana") or a scroll view's position ("desplazamiento").
 	public class Elemento
 	{
 		public string tipo, texto, estilo;
@@ -19,6 +19,7 @@ namespace UnityEngine
 			case "textura": return "textura " + imagen + (posicion.width == 0 && posicion.height == 0 ? string.Empty : " en (" + posicion.x + ", " + posicion.y + ", " + posicion.width + ", " + posicion.height + ")");
 			case "boton": return "boton " + numero + ": " + (textura != null ? "[" + imagen + "]" : "\"" + texto + "\"") + " (" + estilo + ")";
 			case "campo": return "campo " + numero + ": \"" + texto + "\" (" + estilo + ")";
+			case "desplazamiento": return "desplazamiento " + texto;
 			default: return tipo + " \"" + texto + "\"" + (estilo == null ? string.Empty : " (" + estilo + ")");
 			}
 		}
@@ -112,7 +113,7 @@ namespace UnityEngine
 		public static void EndVertical() { }
 		public static void BeginHorizontal() { }
 		public static void EndHorizontal() { }
-		public static Vector2 BeginScrollView(Vector2 scrollPosition) { return scrollPosition; }
+		public static Vector2 BeginScrollView(Vector2 scrollPosition) { GUI.Registrar("desplazamiento", "(" + scrollPosition.x + ", " + scrollPosition.y + ")", null, null); return scrollPosition; }
 		public static void EndScrollView() { }
 	}
 }
