@@ -51,5 +51,6 @@ public static class Arranque
 		seccion = new GameObject("Entradas");
 		mp.entradas = seccion.AddComponent<GUIEntradas>();
 		mp.entradas.data = seccion.AddComponent<Entradas>();
+		mp.entradas.ticketBackground = new Texture2D(4, 4, TextureFormat.RGBA32, false);
 	}
 }
