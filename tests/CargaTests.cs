@@ -35,6 +35,7 @@ public class CargaTests : Prueba
 
 		Assert.Equal(porcentajes.OrderBy(p => p), porcentajes);
 		Assert.True(porcentajes.Distinct().Count() > 1);
+		Assert.Equal(1f, mi.loadContent.porcentajeLoading, 3);
 		Assert.Contains("ABREN LAS INSCRIPCIONES", Textos);
 		Assert.Contains("NUEVA ZONA RETRO", Textos);
 		Assert.Equal(1, PlayerPrefs.GetInt("SesionIniciada"));
@@ -67,6 +68,19 @@ public class CargaTests : Prueba
 			Assert.Contains("Rellena el usuario y la contraseña.", Textos);
 			Assert.Equal(0, contador.peticiones);
 		}
+	}
+
+	[Fact]
+	public void SinContenidoLaCargaLlegaAlCienPorCien()
+	{
+		string carpeta = Directory.CreateTempSubdirectory().FullName;
+		File.WriteAllText(Path.Combine(carpeta, "contenido.json"), "{}");
+		PlayerPrefs.SetInt("SesionIniciada", 1);
+		Servir(carpeta);
+		Arrancar();
+		EsperarHasta(() => mp.IsActiveMenu());
+
+		Assert.Equal(1f, mi.loadContent.porcentajeLoading, 3);
 	}
 
 	[Fact]

@@ -39,7 +39,7 @@ public class PantallasTests : Prueba
 
 		Elemento titulo = Reproductor.Pantalla.Single(e => e.texto == "Inscripciones");
 		Assert.Equal("InfoDetails_Content_h2", titulo.estilo);
-		Assert.Contains(" Hasta el 10 de marzo en la web del evento.", Textos);
+		Assert.Contains(" ¡Hasta el 10 de marzo en la web del evento!", Textos);
 		Pulsar("Más información");
 		Assert.Equal("https://example.com/inscripciones", Reproductor.Abiertas.Single());
 		Pulsar("Header_Title");
@@ -96,6 +96,7 @@ public class PantallasTests : Prueba
 
 		Pulsar("ZONA FREEPLAY");
 		Assert.Contains("Freeplay", Textos);
+		Assert.DoesNotContain(Reproductor.Pantalla, e => e.estilo == "DiaSelecionado_Calendario");
 		Pulsar("planoCalendar");
 		Assert.True(Muestra("textura 32x24 en (-640, -480, 1920, 1920)"));
 		Pulsar("Header_Title");
@@ -204,5 +205,12 @@ public class PantallasTests : Prueba
 		float alSoltar = mp.ultimasNoticias.scrollPosition.y;
 		for (int i = 0; i < 10; i++) Frame();
 		Assert.Equal(alSoltar - 20, mp.ultimasNoticias.scrollPosition.y);
+		for (int i = 0; i < 200; i++) Frame();
+		Assert.Equal(alSoltar - 278, mp.ultimasNoticias.scrollPosition.y);
+
+		Reproductor.Arrastrar(280);
+		alSoltar = mp.ultimasNoticias.scrollPosition.y;
+		for (int i = 0; i < 200; i++) Frame();
+		Assert.Equal(alSoltar + 278, mp.ultimasNoticias.scrollPosition.y);
 	}
 }

@@ -17,6 +17,6 @@ public class ReglasTests : Prueba
 		InfoDetails info = mi.infoDetails;
 		info.ShowDetails(null, "Titulo", "h1}strong}Uno}p}Texto }em}dos}h6}Fin}", string.Empty, string.Empty, null, mi.gameObject, "Nada");
 
-		Assert.Equal("Uno|InfoDetails_Content_h1! Texto  dos|InfoDetails_Content!Fin|InfoDetails_Content_h6!", info.textoCreado);
+		Assert.Equal("Uno|InfoDetails_Content_h1} Texto  dos|InfoDetails_Content}Fin|InfoDetails_Content_h6}", info.textoCreado);
 	}
 }

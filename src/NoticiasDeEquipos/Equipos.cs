@@ -56,7 +56,7 @@ using UnityEngine.Networking;
     {
          string[] equipos = data.Split(Herramientas.separadorContenidoGeneral);
 
-        if (equipos.Length >= 1)
+        if (equipos.Length > 1)
         {
             unContent = new UNContent[(equipos.Length - 1)];
             float porcentajePorCarga = porcentajeDeCarga / unContent.Length;                      
@@ -90,6 +90,7 @@ using UnityEngine.Networking;
                 else
                 {
                     unContent[i].equipo_image = defaultImage;
+                    ControlGeneral.instance.mainInterface.loadContent.porcentajeLoading += (porcentajePorCarga / 3f);
                 }
 
                 if (equipoData[7] != string.Empty)
@@ -99,6 +100,7 @@ using UnityEngine.Networking;
                 else
                 {
                     unContent[i].equipo_bigImage = defaultImage;
+                    ControlGeneral.instance.mainInterface.loadContent.porcentajeLoading += (porcentajePorCarga / 3f);
                 }
 
                  ControlGeneral.instance.mainInterface.loadContent.porcentajeLoading += (porcentajePorCarga / 3f);

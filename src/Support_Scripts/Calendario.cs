@@ -73,7 +73,7 @@ public class Calendario : MonoBehaviour {
 	public IEnumerator GenerarContenido(string data, float porcentajeDeCarga){
 		
 		string[] calendario = data.Split(Herramientas.separadorContenidoGeneral);
-		if(calendario.Length >= 1){
+		if(calendario.Length > 1){
 			unContent = new UNContent[calendario.Length - 1];
 			float porcentajeIndividual = porcentajeDeCarga / unContent.Length;
 			float porcentajeInterno = 0;
@@ -118,6 +118,8 @@ public class Calendario : MonoBehaviour {
 								
 								if(hijos_detalles[10] != string.Empty ){
 									StartCoroutine(DescargarImagenes(i,i2,hijos_detalles[10],porcentajeFInterno/2, 0, TipoImageEnter.zona_image_child));
+								}else{
+									ControlGeneral.instance.mainInterface.loadContent.porcentajeLoading += porcentajeFInterno/2;
 								}
 							}
 						}catch{

@@ -30,7 +30,7 @@ public class UltimasNoticias : MonoBehaviour {
     {
  		string[] ultimasNoticias = data.Split(Herramientas.separadorContenidoGeneral);
 		   
- 		if(ultimasNoticias.Length >= 1)
+ 		if(ultimasNoticias.Length > 1)
  		{
 			unContent = new UNContent[ultimasNoticias.Length -1];
 	        float porcentajePorCarga = porcentajeDeCarga / unContent.Length;

@@ -45,7 +45,7 @@ public class UltimasNovedades : MonoBehaviour {
     {
  		string[] ultimasNovedades = data.Split(Herramientas.separadorContenidoGeneral);
 
-		if(ultimasNovedades.Length >= 1)
+		if(ultimasNovedades.Length > 1)
  		{
 			unContent = new UNContent[ultimasNovedades.Length - 1];
 

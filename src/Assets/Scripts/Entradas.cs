@@ -32,7 +32,7 @@ public class Entradas : MonoBehaviour {
 	public IEnumerator GenerarContenido(string data, float porcentajeDeCarga){
 
 		string[] entradas = data.Split(Herramientas.separadorContenidoGeneral);
-		if(entradas.Length >= 1){
+		if(entradas.Length > 1){
 			unContent = new UNContent[entradas.Length - 1];
 			float porcentajeIndividual = porcentajeDeCarga / unContent.Length;
 			for (int i = 0; i < unContent.Length; i++) {

@@ -90,10 +90,10 @@ public class ControlGeneral : MonoBehaviour
 						
 						if(Time.time - initTimeInput < maxTimeLanzar){
 							if(initPosTouchY - diferenciaMinimaLanzar > td.position.y){
-								objetivoLanzarY = scrollPosition.y - (initPosTouchY - diferenciaMinimaLanzar);
+								objetivoLanzarY = scrollPosition.y - (initPosTouchY - td.position.y);
 							}
 							else if(initPosTouchY + diferenciaMinimaLanzar < td.position.y){
-								objetivoLanzarY = scrollPosition.y + (diferenciaMinimaLanzar - initPosTouchY);
+								objetivoLanzarY = scrollPosition.y + (td.position.y - initPosTouchY);
 							}
 						}
 				}

@@ -118,6 +118,8 @@ public class GUICalendario : MonoBehaviour
 				scrollPosition = new Vector2(0,0);
 				ControlGeneral.instance.ReiniciarControlVentana(scrollPosition);
 				calendarioSeleccionado = j;
+				diaIntSeleccionado = 0;
+				diasEvento = null;
 			}
 			i++;
 			GUILayout.Space (alturaGeneral);

@@ -17,5 +17,6 @@ public class MyGUI : MonoBehaviour {
 		image.Apply();
 		GUI.DrawTexture(position, image);
 		GUI.DrawTexture(new Rect(position.x + shadowSize, position.y + shadowSize, position.width -(shadowSize * 2), position.height -(shadowSize * 2)), texture);
+		Destroy(image);
 	}
 }

@@ -58,7 +58,7 @@ public class InfoDetails : MonoBehaviour
 				case "h6":
 					if(limpiarCaptions != string.Empty)
 					{
-						textoCreado += limpiarCaptions + "|InfoDetails_Content!";
+						textoCreado += limpiarCaptions + "|InfoDetails_Content}";
 						limpiarCaptions = string.Empty;
 					}
 
@@ -68,7 +68,7 @@ public class InfoDetails : MonoBehaviour
 					{
 					}
 
-					textoCreado += textoDivisible[i+1] + "|InfoDetails_Content_"+guardarestatus+"!";
+					textoCreado += textoDivisible[i+1] + "|InfoDetails_Content_"+guardarestatus+"}";
 					i++;
 					break;
 				case "strong":
@@ -94,12 +94,12 @@ public class InfoDetails : MonoBehaviour
 
 			if(limpiarCaptions != string.Empty)
 			{
-				textoCreado += limpiarCaptions + "|InfoDetails_Content!";
+				textoCreado += limpiarCaptions + "|InfoDetails_Content}";
 			}
 		}
 		else
 		{
-			string[] textoCreadoParaSacarLabels = textoCreado.Split('!');
+			string[] textoCreadoParaSacarLabels = textoCreado.Split(separadorContenido);
 			
 			for(int i = 0; i<textoCreadoParaSacarLabels.Length-1; i++)
 			{
