@@ -67,6 +67,12 @@ public class CargaTests : Prueba
 
 			Assert.Contains("Rellena el usuario y la contraseña.", Textos);
 			Assert.Equal(0, contador.peticiones);
+
+			Reproductor.Escribir(2, "1234");
+			Frame();
+			Pulsar("Entrar");
+			EsperarHasta(() => contador.peticiones > 0);
+			Assert.Equal("POST /login", contador.peticionesVistas.First());
 		}
 	}
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -114,6 +115,7 @@ public abstract class Prueba : IDisposable
 	protected sealed class Contador : IDisposable
 	{
 		public int peticiones;
+		public readonly ConcurrentQueue<string> peticionesVistas = new ConcurrentQueue<string>();
 		public readonly string url = UrlLibre();
 		private readonly HttpListener escucha = new HttpListener();
 
@@ -128,6 +130,7 @@ public abstract class Prueba : IDisposable
 					try
 					{
 						HttpListenerContext c = escucha.GetContext();
+						peticionesVistas.Enqueue(c.Request.HttpMethod + " " + c.Request.RawUrl);
 						Interlocked.Increment(ref peticiones);
 						c.Response.StatusCode = 404;
 						c.Response.Close();

@@ -1,11 +1,13 @@
 // Sustituto del servidor de contenidos del evento (que no se puede conseguir): sirve el contenido de la app desde contenido.json.
 using System;
+using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.Json;
 using System.Threading;
+using System.Web;
 
 public class Servidor
 {
@@ -110,9 +112,9 @@ public class Servidor
 		string usuario = peticion.QueryString["usuario"];
 		if (ruta == "login")
 		{
-			string clave = peticion.QueryString["clave"];
+			NameValueCollection formulario = HttpUtility.ParseQueryString(new StreamReader(peticion.InputStream).ReadToEnd());
 			foreach (JsonElement u in Lista(contenido, "usuarios"))
-				if (Texto(u, "usuario") == usuario && Texto(u, "clave") == clave)
+				if (Texto(u, "usuario") == formulario["usuario"] && Texto(u, "clave") == formulario["clave"])
 					return Texto(u, "idUsuario");
 			return "0";
 		}

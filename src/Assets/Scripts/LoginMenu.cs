@@ -43,7 +43,10 @@ public class LoginMenu : MonoBehaviour {
 				mensaje = "Login_RellenarCampos";
 			}else{
 				mensaje = string.Empty;
-				StartCoroutine(ControlGeneral.instance.controlDB.Consultar("login?usuario=" + WWW.EscapeURL(usuario) + "&clave=" + WWW.EscapeURL(clave), RespuestaLogin));
+				WWWForm formulario = new WWWForm();
+				formulario.AddField("usuario", usuario);
+				formulario.AddField("clave", clave);
+				StartCoroutine(ControlGeneral.instance.controlDB.Consultar("login", RespuestaLogin, 0, formulario));
 			}
 		}
 

@@ -1,5 +1,6 @@
-// Stand-in of Unity's WWW: a real download (http:// through HttpClient, file:// from disk); images are decoded with StbImageSharp.
+// Stand-in of Unity's WWW and WWWForm: a real download or form POST (http:// through HttpClient, file:// from disk); images are decoded with StbImageSharp.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using System.Text;
@@ -15,12 +16,15 @@ namespace UnityEngine
 		private byte[] datos = new byte[0];
 		private string fallo;
 
-		public WWW(string url)
+		public WWW(string url) : this(url, null) { }
+
+		// With a form, a POST of its fields, form-encoded.
+		public WWW(string url, WWWForm form)
 		{
-			descarga = Task.Run(() => Descargar(url));
+			descarga = Task.Run(() => Descargar(url, form));
 		}
 
-		private async Task Descargar(string url)
+		private async Task Descargar(string url, WWWForm form)
 		{
 			try
 			{
@@ -29,7 +33,7 @@ namespace UnityEngine
 					datos = File.ReadAllBytes(new Uri(url).LocalPath);
 					return;
 				}
-				using (HttpResponseMessage respuesta = await cliente.GetAsync(url))
+				using (HttpResponseMessage respuesta = form == null ? await cliente.GetAsync(url) : await cliente.PostAsync(url, new FormUrlEncodedContent(form.campos)))
 				{
 					if (!respuesta.IsSuccessStatusCode) fallo = (int)respuesta.StatusCode + " " + respuesta.ReasonPhrase;
 					else datos = await respuesta.Content.ReadAsByteArrayAsync();
@@ -46,8 +50,6 @@ namespace UnityEngine
 		public byte[] bytes { get { return isDone ? datos : new byte[0]; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 
-		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
-
 		public void LoadImageIntoTexture(Texture2D tex)
 		{
 			ImageResult imagen = ImageResult.FromMemory(bytes, ColorComponents.RedGreenBlueAlpha);
@@ -60,5 +62,12 @@ namespace UnityEngine
 		}
 
 		public void Dispose() { }
+	}
+
+	public class WWWForm
+	{
+		internal readonly List<KeyValuePair<string, string>> campos = new List<KeyValuePair<string, string>>();
+
+		public void AddField(string fieldName, string value) { campos.Add(new KeyValuePair<string, string>(fieldName, value)); }
 	}
 }
