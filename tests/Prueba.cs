@@ -114,8 +114,8 @@ public abstract class Prueba : IDisposable
 	// A listener that answers every request with an error and counts them.
 	protected sealed class Contador : IDisposable
 	{
-		public int peticiones;
 		public readonly ConcurrentQueue<string> peticionesVistas = new ConcurrentQueue<string>();
+		public int peticiones { get { return peticionesVistas.Count; } }
 		public readonly string url = UrlLibre();
 		private readonly HttpListener escucha = new HttpListener();
 
@@ -131,7 +131,6 @@ public abstract class Prueba : IDisposable
 					{
 						HttpListenerContext c = escucha.GetContext();
 						peticionesVistas.Enqueue(c.Request.HttpMethod + " " + c.Request.RawUrl);
-						Interlocked.Increment(ref peticiones);
 						c.Response.StatusCode = 404;
 						c.Response.Close();
 					}
