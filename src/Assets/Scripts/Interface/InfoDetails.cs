@@ -58,7 +58,7 @@ public class InfoDetails : MonoBehaviour
 				case "h6":
 					if(limpiarCaptions != string.Empty)
 					{
-						textoCreado += limpiarCaptions + "|InfoDetails_Content}";
+						textoCreado += limpiarCaptions + "|InfoDetails_Content" + separadorContenido;
 						limpiarCaptions = string.Empty;
 					}
 
@@ -68,7 +68,7 @@ public class InfoDetails : MonoBehaviour
 					{
 					}
 
-					textoCreado += textoDivisible[i+1] + "|InfoDetails_Content_"+guardarestatus+"}";
+					textoCreado += textoDivisible[i+1] + "|InfoDetails_Content_"+guardarestatus+separadorContenido;
 					i++;
 					break;
 				case "strong":
@@ -94,7 +94,7 @@ public class InfoDetails : MonoBehaviour
 
 			if(limpiarCaptions != string.Empty)
 			{
-				textoCreado += limpiarCaptions + "|InfoDetails_Content}";
+				textoCreado += limpiarCaptions + "|InfoDetails_Content" + separadorContenido;
 			}
 		}
 		else
