@@ -120,6 +120,7 @@ public class GUICalendario : MonoBehaviour
 				calendarioSeleccionado = j;
 				diaIntSeleccionado = 0;
 				diasEvento = null;
+				diaSeleccionado = string.Empty;
 			}
 			i++;
 			GUILayout.Space (alturaGeneral);
